@@ -161,7 +161,7 @@ public class LevelSelectionScript : MonoBehaviour , IinAppPurchaseEvents
 
 		level_info_game_object.GetComponent<Image> ().sprite = level_info [0];
 
-        Application.LoadLevel("l5");
+        Application.LoadLevel("Level1");
     }
 
 	public void level2Button()
@@ -176,7 +176,7 @@ public class LevelSelectionScript : MonoBehaviour , IinAppPurchaseEvents
 
 		level_info_game_object.GetComponent<Image> ().sprite = level_info [1];
 
-        Application.LoadLevel("l6"); 
+        Application.LoadLevel("Level2"); 
     }
 
 	public void level3Button()
@@ -191,7 +191,7 @@ public class LevelSelectionScript : MonoBehaviour , IinAppPurchaseEvents
 
 		level_info_game_object.GetComponent<Image> ().sprite = level_info [2];
 
-        Application.LoadLevel("l7"); 
+        Application.LoadLevel("Level3"); 
     }
 
 	public void level4Button()
@@ -206,7 +206,7 @@ public class LevelSelectionScript : MonoBehaviour , IinAppPurchaseEvents
 
 		level_info_game_object.GetComponent<Image> ().sprite = level_info [3];
 
-        Application.LoadLevel("l8");
+        Application.LoadLevel("Level4");
     }
 
 	public void level5Button()
@@ -221,7 +221,7 @@ public class LevelSelectionScript : MonoBehaviour , IinAppPurchaseEvents
 
 		level_info_game_object.GetComponent<Image> ().sprite = level_info [4];
 
-        Application.LoadLevel("l9");
+        Application.LoadLevel("Level5");
     }
 
 	public void level6Button()
@@ -236,7 +236,7 @@ public class LevelSelectionScript : MonoBehaviour , IinAppPurchaseEvents
 
 		level_info_game_object.GetComponent<Image> ().sprite = level_info [5];
 
-        Application.LoadLevel("l10");
+        Application.LoadLevel("Level6");
     }
 
 	public void level7Button()
@@ -251,7 +251,7 @@ public class LevelSelectionScript : MonoBehaviour , IinAppPurchaseEvents
 
 		level_info_game_object.GetComponent<Image> ().sprite = level_info [6];
 
-        Application.LoadLevel("l15");
+        Application.LoadLevel("Level7");
     }
 
 	public void level8Button()
@@ -266,7 +266,7 @@ public class LevelSelectionScript : MonoBehaviour , IinAppPurchaseEvents
 
 		level_info_game_object.GetComponent<Image> ().sprite = level_info [7];
 
-        Application.LoadLevel("l12");
+        Application.LoadLevel("Level8");
     }
 
 	public void level9Button()
@@ -281,14 +281,22 @@ public class LevelSelectionScript : MonoBehaviour , IinAppPurchaseEvents
 
 		level_info_game_object.GetComponent<Image> ().sprite = level_info [8];
 
-        Application.LoadLevel("l13");
+        Application.LoadLevel("Level9");
     }
 
 	public void level10Button()
 	{
 		MelrovikAds.logScreen ("Level 10 clicked");
+		
+		PlayerPrefs.SetString ("Objective", missionObjectives [9]);
+		
+		PlayerPrefs.SetInt ("Level", 10);
+		
+		PlayerPrefs.SetInt ("Time", 650);
 
 		level_info_game_object.GetComponent<Image> ().sprite = level_info [9];
+
+        Application.LoadLevel("Level10");
     }
 
 	public void backButton()

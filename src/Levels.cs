@@ -113,7 +113,7 @@ public class Levels : MonoBehaviour
 
 		if (col.gameObject.name == "ZaltanixItems4") {
 
-			arrow3.SetActive (false);
+			arrow4.SetActive (false);
 			int level_no = PlayerPrefs.GetInt ("Level");
 			if (level_no == 9) {
 				col.transform.gameObject.SetActive(false);
@@ -151,7 +151,7 @@ public class Levels : MonoBehaviour
 				zaltanix2.SetActive(true);
 			}
 			if(level_no == 10){
-				zaltanix2.SetActive(true);
+				zaltanix3.SetActive(true);
 			}
 			this.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
 		}
