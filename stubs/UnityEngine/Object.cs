@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's objects (Object, GameObject, Component, MonoBehaviour, Transform):
 // only the members that the scripts and the example call, over the scene that Player keeps.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
