@@ -57,7 +57,7 @@ public class GamePlay_Script : MonoBehaviour
 	
 	void Update()
 	{
-		if (Input.GetKeyDown (KeyCode.Escape)) 
+		if (Input.GetKeyDown (KeyCode.Escape) && !level_complete_or_fail_event) 
 		{
 			pause_game_play ();
 		}
